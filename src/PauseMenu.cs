@@ -13,6 +13,7 @@ public class PauseMenu : MonoBehaviour
         // Time stops 0.25 s later, letting the menu animate in before everything freezes.
         StartCoroutine(Delay());
         pauseMenu.SetActive(true);
+        player.pauseMenuOpened = true;
     }
 
     public void RateGame()
@@ -31,6 +32,7 @@ public class PauseMenu : MonoBehaviour
         // Timescale must be restored before leaving or resuming, or the game stays frozen.
         Time.timeScale = 1f;
         pauseMenu.SetActive(false);
+        player.pauseMenuOpened = false;
     }
 
     public void MainMenu()
