@@ -139,7 +139,7 @@ public static class Host
             float along = to.x * d.x + to.y * d.y;
             float aside = Math.Abs(to.x * d.y - to.y * d.x);
             float contact = target.GetComponent<CircleCollider2D>().radius + reach;
-            if (along > 0 && along - contact < 10 && aside < 0.7f * contact)
+            if (along > 0 && along - contact < 10 && aside < 0.5f * contact)
                 return true;
         }
         return false;

@@ -219,10 +219,10 @@ public static class Scenes
         BossFighter fighter = ball.AddComponent<BossFighter>();
         fighter.player = sphere;
         fighter.plus3 = Label("Plus3", "+3", null, false).gameObject;
-        GameObject boss = Make("Boss", 15, 4, Make("BossHolder", 15, 4, field.transform).transform, tag: "BOSS");
+        GameObject boss = Make("Boss", 15, 5, Make("BossHolder", 15, 5, field.transform).transform, tag: "BOSS");
         boss.AddComponent<MeshRenderer>().material = new Material("Boss");
-        boss.AddComponent<CircleCollider2D>().radius = 3;
-        Make("Hit", 15, 4, boss.transform, false);
+        boss.AddComponent<CircleCollider2D>().radius = 4;
+        Make("Hit", 15, 5, boss.transform, false);
         boss.AddComponent<BossScript>().player = ball.transform;
         boss.AddComponent<BossFight>().materials = Enumerable.Range(1, 13).Select(i => new Material("Boss " + i)).ToArray();
         boss.AddComponent<BossRotation>();

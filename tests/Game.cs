@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -28,4 +29,32 @@ public abstract class Game
     }
 
     protected string Show() => Run("show");
+
+    /// <summary>Opens World from the menu as a player who has played before, or rapid death with "Rapid".</summary>
+    protected void ToWorld(string mode = "Play")
+    {
+        PlayerPrefs.SetInt("FIRST TIME", 1);
+        Run("wait 0.1", "press " + mode, "wait 3.1");
+    }
+
+    /// <summary>Waits until the player faces right with no planet ahead, then taps: a leap that meets nothing.</summary>
+    protected void Miss()
+    {
+        for (int i = 0; i < 500 && !Clear(); i++)
+            Run("wait 0.02");
+        Run("tap");
+    }
+
+    static bool Clear()
+    {
+        Transform player = GameObject.FindGameObjectWithTag("Player").transform;
+        if (!player.parent)
+            return false;
+        Vector3 d = (player.position - player.parent.position).normalized;
+        return d.x > 0.97f && GameObject.FindGameObjectsWithTag("PLANET").All(p =>
+        {
+            Vector3 to = p.transform.position - player.position;
+            return to.x * d.x + to.y * d.y < 0 || Math.Abs(to.x * d.y - to.y * d.x) > 3;
+        });
+    }
 }
