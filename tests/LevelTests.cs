@@ -96,6 +96,17 @@ public class LevelTests : Game
     }
 
     [Fact]
+    public void TitanIsFramedUpwardWithAHint()
+    {
+        Open("Pluto (Instance)");
+        Run("wait 1");
+        string screen = Show();
+        Assert.Contains("camera 0.0, 4.0", screen);
+        Assert.Contains("Hint: \"Go straight ahead\"", screen);
+        Assert.Contains("Titan 2: Titan (Instance) at 0.0, 10.0", screen);
+    }
+
+    [Fact]
     public void AMissedLeapFailsTheLevelBackToTheLevelMenu()
     {
         Open("Earth");

@@ -159,6 +159,7 @@ public class WorldTests : Game
         Run("wait 2.5");
         string screen = Show();
         Assert.Contains("Bonus: \"Bonus round!\"", screen);
+        Assert.Matches("Boss: Boss [0-9]+ \\(Instance\\)", screen);
         Assert.Contains("lowpoly_earth (4)", screen);
         Assert.Single(GameObject.FindGameObjectsWithTag("PLANET"));
         Run("aim", "wait 0.5");
@@ -186,6 +187,12 @@ public class WorldTests : Game
         Run("wait 2");
         Assert.NotNull(GameObject.Find("Bonus"));
         Assert.Null(GameObject.Find("RetryScore"));
+        // On a score ending in 1 the boss comes beside the arena, 5 left and 5 up.
+        Run("wait 2");
+        Vector3 arena = GameObject.Find("lowpoly_earth (4)").transform.position;
+        Vector3 boss = GameObject.Find("Boss").transform.position;
+        Assert.Equal(arena.x - 5, boss.x, 1);
+        Assert.Equal(arena.y + 5, boss.y, 1);
     }
 
     [Fact]
