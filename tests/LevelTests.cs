@@ -68,7 +68,7 @@ public class LevelTests : Game
     }
 
     [Fact]
-    public void ThemedLevelKeepsOnlyItsPlanetsAndEndsOnItsLastPlanet()
+    public void ThemedLevelKeepsOnlyItsPlanetsAndObstacles()
     {
         Open("Candy (Instance)");
         Assert.Equal("Helling", PlayerPrefs.GetString("PLANET_NAME"));

@@ -108,9 +108,6 @@ namespace UnityEngine
                 childCopy.transform.localPosition = child.localPosition;
                 childCopy.transform.localRotation = child.localRotation;
             }
-            foreach (MonoBehaviour script in copy.components.OfType<MonoBehaviour>())
-                if (copy.activeInHierarchy)
-                    Engine.Call(script, "Awake");
             return copy;
         }
 
