@@ -251,12 +251,13 @@ public static class Scenes
         Animated(tutorial.tutorial.gameObject);
         tutorial.tryYourself = new[] { planets[2] };
         // Planets turn 180 degrees a second and the freeze comes 0.15 s after the trigger, 27
-        // degrees on; a cube's trigger starts (0.5 + 0.25) / 1.9 radians before its centre.
+        // degrees on; the trigger starts about 16 degrees before the cube's centre, where the
+        // player's and the cube's edges meet. So a cube lies 11 degrees short of the next planet.
         tutorial.cube = new GameObject[2];
         for (int i = 0; i < 2; i++)
         {
             Vector3 to = at[i + 1] - at[i];
-            double angle = Math.Atan2(to.y, to.x) - 27 * Math.PI / 180 + 0.75 / 1.9;
+            double angle = Math.Atan2(to.y, to.x) - 11 * Math.PI / 180;
             tutorial.cube[i] = Make("Cube " + (i + 1), at[i].x + 1.9f * (float)Math.Cos(angle), at[i].y + 1.9f * (float)Math.Sin(angle));
             BoxCollider2D box = tutorial.cube[i].AddComponent<BoxCollider2D>();
             box.size = new Vector2(0.5f, 0.5f);

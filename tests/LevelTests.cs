@@ -21,7 +21,7 @@ public class LevelTests : Game
         string screen = Show();
         Assert.Contains("player on Planet 3", screen);
         Assert.Contains("Tutorial: \"Now try yourself.\"", screen);
-        Run("wait 0.5", "aim", "wait 1");
+        Run("aim", "wait 1");
         Assert.Contains("Tutorial: \"Now you are ready.\"", Show());
         Run("wait 2");
         Assert.Contains("scene World", Show());
