@@ -25,6 +25,14 @@ public static class Host
         Scenes.Register();
         SceneManager.LoadScene(0);
         Engine.Frame();
+        FirstFrame();
+    }
+
+    /// <summary>Runs the first frame of a scene the last frame loaded: Unity draws a scene only after its scripts have started.</summary>
+    static void FirstFrame()
+    {
+        while (Scenes.builtAt == Time.frameCount)
+            Engine.Frame();
     }
 
     /// <summary>Runs one typed command.</summary>
@@ -67,6 +75,7 @@ public static class Host
                 Console.WriteLine("unknown command: " + line.Trim());
                 break;
         }
+        FirstFrame();
     }
 
     static T Active<T>(string name) where T : Component =>

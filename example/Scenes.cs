@@ -18,14 +18,14 @@ public static class Scenes
     /// <summary>LevelSelection's levels: Earth is open from the start, each next one opens once the one before it is finished.</summary>
     static readonly string[] Levels = { "Earth", "Mercury", "Candy", "Helling", "Venus", "Mars", "Jupiter", "Neptune", "Uranus", "Ceres", "Haumea", "Eris", "Pluto", "Titan" };
 
+    /// <summary>The frame at whose end a scene was last built.</summary>
+    public static int builtAt = -1;
+
     public static void Register()
     {
-        SceneManager.AddScene("MainMenu", MainMenu);
-        SceneManager.AddScene("World", World);
-        SceneManager.AddScene("Tutorial", Tutorial);
-        SceneManager.AddScene("Planets", Planets);
-        SceneManager.AddScene("Level", Level);
-        SceneManager.AddScene("Levels", LevelMenu);
+        var scenes = new (string, Action)[] { ("MainMenu", MainMenu), ("World", World), ("Tutorial", Tutorial), ("Planets", Planets), ("Level", Level), ("Levels", LevelMenu) };
+        foreach ((string name, Action build) in scenes)
+            SceneManager.AddScene(name, () => { build(); builtAt = Time.frameCount; });
     }
 
     /// <summary>An object at world x, y (z 0) under the parent.</summary>

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // Engine state is static, so the tests run one at a time.
@@ -30,11 +31,19 @@ public abstract class Game
 
     protected string Show() => Run("show");
 
+    /// <summary>Opens the main menu again, as the next launch finds it with the preferences set since.</summary>
+    protected string Relaunch()
+    {
+        SceneManager.LoadScene(0);
+        return Run("wait 0.02");
+    }
+
     /// <summary>Opens World from the menu as a player who has played before, or rapid death with "Rapid".</summary>
     protected void ToWorld(string mode = "Play")
     {
         PlayerPrefs.SetInt("FIRST TIME", 1);
-        Run("wait 0.1", "press " + mode, "wait 3.1");
+        Relaunch();
+        Run("press " + mode, "wait 3.1");
     }
 
     /// <summary>Waits until the player faces right with no planet ahead, then taps: a leap that meets nothing.</summary>

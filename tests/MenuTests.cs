@@ -9,7 +9,8 @@ public class MenuTests : Game
     {
         PlayerPrefs.SetInt("HIGHSCORE", 12);
         PlayerPrefs.SetInt("RAPIDHIGH", 4);
-        Assert.Contains("Games service: score 12 posted to LEADERBOARD_ID", Run("wait 1"));
+        Assert.Contains("Games service: score 12 posted to LEADERBOARD_ID", Relaunch());
+        Run("wait 1");
         string menu = Show();
         Assert.Contains("HighScore: \"High Score 12\"", menu);
         Assert.Contains("RapidScore: \"Rapid Death High Score: 4\"", menu);
@@ -53,7 +54,8 @@ public class MenuTests : Game
     public void ShareSendsTheHighScoreThroughAnAndroidChooserAndRateOpensTheStore()
     {
         PlayerPrefs.SetInt("HIGHSCORE", 42);
-        string log = Run("wait 0.1", "press Share");
+        Relaunch();
+        string log = Run("press Share");
         Assert.Contains("Android: new android.content.Intent()", log);
         Assert.Contains("setAction(\"android.content.Intent.ACTION_SEND\")", log);
         Assert.Contains("setType(\"text/plain\")", log);
