@@ -51,7 +51,7 @@ public class BossScript : MonoBehaviour
 				// Detaching the boss makes it keep its world position instead of following its
 				// parent.
 				transform.parent.parent = null;
-				if (temp) 
+				if (temp && player.parent) 
 				{
 					// For its first second the boss eases toward the point 5 units left of and 5
 					// units above the player's planet.

@@ -18,10 +18,11 @@ public class ChangeToBossFight : MonoBehaviour
     {
         yield return new WaitForSeconds(0.2f);
 
-        for (int i = 0; i < GameObject.FindGameObjectsWithTag("PLANET").Length; i++)
+        GameObject[] planets = GameObject.FindGameObjectsWithTag("PLANET");
+        for (int i = 0; i < planets.Length; i++)
         {
-            if (GameObject.FindGameObjectsWithTag("PLANET")[i].name != "lowpoly_earth (4)")
-                 GameObject.FindGameObjectsWithTag("PLANET")[i].SetActive(false);
+            if (planets[i].name != "lowpoly_earth (4)")
+                 planets[i].SetActive(false);
         
         }
     }

@@ -49,7 +49,7 @@ public class LevelPlayer : MonoBehaviour
 			inAir = true;
 			shoot = false;
 		}
-		if (airTime == 0) 
+		if (airTime == 0 && !endLevel) 
 		{
 			EndGame ();
 		}

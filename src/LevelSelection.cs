@@ -44,7 +44,7 @@ public class LevelSelection : MonoBehaviour
 		SceneManager.LoadScene (4);
 		PlayerPrefs.DeleteKey ("M");
 		PlayerPrefs.DeleteKey ("PLANET_NAME");
-		PlayerPrefs.DeleteKey ("MOBSTACLE_NAME");
+		PlayerPrefs.DeleteKey ("OBSTACLE_NAME");
 	}
 	public void Jupiter()
 	{

@@ -16,6 +16,8 @@ public class LevelTimer : MonoBehaviour
 	}
 	public void SlowTime()
 	{
+		if (timeLeft <= 0)
+			return;
 		Time.timeScale = 0.6f;
 		StartCoroutine (Delay ());
 		timeLeft--;

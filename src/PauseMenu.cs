@@ -29,6 +29,8 @@ public class PauseMenu : MonoBehaviour
 
     public void Resume()
     {
+        // A Delay still waiting would freeze the game again once the menu is gone.
+        StopAllCoroutines();
         // Timescale must be restored before leaving or resuming, or the game stays frozen.
         Time.timeScale = 1f;
         pauseMenu.SetActive(false);

@@ -174,7 +174,7 @@ public class PlayerController : MonoBehaviour
             inAir = false;
         }
         // The exact comparison holds because airTime only moves in whole steps from 2.
-        if (airTime == 0)
+        if (airTime == 0 && endGame == false)
         {
             EndGame();
         }
@@ -473,7 +473,7 @@ public class PlayerController : MonoBehaviour
         yield return new WaitForSeconds(0.07f);
         // A quick hop scores twice the streak, giving +2, +4 and +6 for the first three. Any other
         // landing scores 1.
-        if (releaseTime < 60 && quickMove != 0)
+        if (quickMove != 0)
         {
             points += quickMove * 2;
             plusText.text = "+" + (quickMove * 2).ToString();

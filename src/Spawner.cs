@@ -165,7 +165,7 @@ public class Spawner : MonoBehaviour
         
         // Above 50 points, half the planets are turned 180° about Y, chosen by random2. This acts
         // on globalTemp, the last spawned planet.
-        if (PlayerController.points > 50)
+        if (PlayerController.points > 50 && PlayerController.endGame == false)
         {
             if (random2 == 0)
             {

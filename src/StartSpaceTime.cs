@@ -16,6 +16,8 @@ public class StartSpaceTime : MonoBehaviour
 	}
 	public void Timer()
 	{
+		if (timeLeft <= 0)
+			return;
 		// The charge count is saved back to PlayerPrefs only when the game ends.
 		timeLeft--;
 		Time.timeScale = 0.6f;

@@ -56,6 +56,7 @@ public class TutorialScript : MonoBehaviour
         if (airTime == 0)
         {
             EndGame();
+            airTime = -1;
         }
         // A tap leaps only when a trigger or a tryYourself landing has set both acceptInput and
         // move.

@@ -132,5 +132,10 @@ public class LevelTests : Game
         Assert.Contains("Back", Show());
         Run("press Back", "wait 0.1");
         Assert.Contains("scene Levels", Show());
+        // With no charge left the button slows nothing.
+        PlayerPrefs.SetInt("TIME", 0);
+        Run("press Earth", "wait 0.2", "press SlowTime");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0, PlayerPrefs.GetInt("TIME"));
     }
 }

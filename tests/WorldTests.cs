@@ -50,6 +50,19 @@ public class WorldTests : Game
     }
 
     [Fact]
+    public void AHopJustUnderTheQuickLimitScoresItsStreak()
+    {
+        ToWorld();
+        Run("aim", "wait 0.8", "aim", "wait 0.8");
+        // Tapped three frames after the first aimed one, the player lands high on the next planet,
+        // so the leap from there comes just under the quick-hop limit.
+        Run("wait 0.28", "tap", "wait 1");
+        Assert.Equal(7, PlayerController.points);
+        Run("aim", "wait 0.8");
+        Assert.Equal(13, PlayerController.points);
+    }
+
+    [Fact]
     public void RewardedContinueKeepsThePointsOncePerRun()
     {
         ToWorld();
@@ -92,6 +105,16 @@ public class WorldTests : Game
         Miss();
         Run("wait 1");
         Assert.Equal(9, PlayerPrefs.GetInt("TIME"));
+    }
+
+    [Fact]
+    public void SlowTimeWithNoChargeLeftSlowsNothing()
+    {
+        PlayerPrefs.SetInt("TIME", 0);
+        ToWorld();
+        Run("press SlowTime");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Contains("TimeLeft: \"0\"", Show());
     }
 
     [Fact]
@@ -172,6 +195,20 @@ public class WorldTests : Game
     }
 
     [Fact]
+    public void ABarHitPast30PointsBeginsTheBossRound()
+    {
+        ToWorld();
+        Run("aim", "wait 0.8");
+        PlayerController.points = 33;
+        Transform player = GameObject.Find("Sphere").transform;
+        while ((player.position - player.parent.position).normalized.y < 0.97f)
+            Run("wait 0.02");
+        // The bar ends the leap; the air time running out afterwards must not toggle the boss off.
+        Run("tap", "wait 2");
+        Assert.True(player.GetComponent<PlayerController>().boss);
+    }
+
+    [Fact]
     public void BossRoundNeedsMoreThan30Points()
     {
         ToWorld();
@@ -199,6 +236,9 @@ public class WorldTests : Game
     public void PauseHoldsTheLeapUntilResume()
     {
         ToWorld();
+        // A resume before time stops leaves it running.
+        Run("press Pause", "press Resume", "wait 0.3");
+        Assert.Equal(1f, Time.timeScale);
         Run("press Pause", "tap", "wait 0.3");
         Assert.Equal(0f, Time.timeScale);
         Assert.Contains("Resume: [button]", Show());

@@ -141,6 +141,8 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
 
+        public void StopAllCoroutines() => Engine.StopRoutines(this);
+
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Repeat { owner = this, method = methodName, due = Time.now + Time.Ticks(time), rate = Time.Ticks(repeatRate) });
 
