@@ -75,7 +75,7 @@ namespace UnityEngine
         {
             active = value;
             if (!value)
-                Engine.StopInactiveRoutines();
+                Engine.StopRoutines(s => !s.gameObject.activeInHierarchy);
         }
 
         void Attach(Component c)
@@ -141,7 +141,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
 
-        public void StopAllCoroutines() => Engine.StopRoutines(this);
+        public void StopAllCoroutines() => Engine.StopRoutines(s => s == this);
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Repeat { owner = this, method = methodName, due = Time.now + Time.Ticks(time), rate = Time.Ticks(repeatRate) });
