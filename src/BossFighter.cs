@@ -15,7 +15,7 @@ public class BossFighter : MonoBehaviour
     public GameObject player;
     public GameObject plus3;
 
-    private GameObject temp;
+    private GameObject hitEffect;
 
     void Start()
     {
@@ -64,8 +64,8 @@ public class BossFighter : MonoBehaviour
     {
         yield return new WaitForSeconds(1.5f);
         plus3.SetActive(false);
-        if (temp)
-            temp.SetActive(false);
+        if (hitEffect)
+            hitEffect.SetActive(false);
     }
 
     private void OnCollisionEnter2D(Collision2D collision)
@@ -80,7 +80,7 @@ public class BossFighter : MonoBehaviour
         if (collision.transform.tag == "BOSS")
         {
             // Kept so Delay2 can hide the same hit effect later.
-            temp = collision.transform.GetChild(0).gameObject;
+            hitEffect = collision.transform.GetChild(0).gameObject;
             collision.transform.GetChild(0).gameObject.SetActive(true);
 
             // Reversing speed bounces the ball back toward the planet.

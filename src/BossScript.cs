@@ -3,18 +3,18 @@ using System.Collections;
 
 public class BossScript : MonoBehaviour 
 {
-	bool temp = true;
+	bool approaching = true;
 	bool boss = true;
 	public Transform player;
 	GameObject[] planets;
-	GameObject tempObject;
+	GameObject bossPlanet;
 
 	void Update () 
 	{
 		planets = GameObject.FindGameObjectsWithTag ("PLANET");
-		if (tempObject) 
+		if (bossPlanet) 
 		{
-			tempObject.SetActive (true);
+			bossPlanet.SetActive (true);
 		}
 		// The boss phase triggers on scores ending in 0 or 1 above 1, for example 10, 11, 20, 21.
 		if (PlayerController.points % 10 == 0 || PlayerController.points % 10 == 1) 
@@ -36,7 +36,7 @@ public class BossScript : MonoBehaviour
 					{
 						if (planets [i].transform.childCount == 3) 
 						{
-							tempObject = planets [i];
+							bossPlanet = planets [i];
 							boss = false;	
 							// The two planets after the boss planet in the search order are
 							// hidden, but only if both exist.
@@ -51,7 +51,7 @@ public class BossScript : MonoBehaviour
 				// Detaching the boss makes it keep its world position instead of following its
 				// parent.
 				transform.parent.parent = null;
-				if (temp && player.parent) 
+				if (approaching && player.parent) 
 				{
 					// For its first second the boss eases toward the point 5 units left of and 5
 					// units above the player's planet.
@@ -65,6 +65,6 @@ public class BossScript : MonoBehaviour
 	IEnumerator Delay()
 	{
 		yield return new WaitForSeconds (1f);
-		temp = false;
+		approaching = false;
 	}
 }

@@ -9,7 +9,7 @@ public class PlanetController : MonoBehaviour
 
     private float zRotation = 200;
     private float previousScore;
-    private int tempPoints;
+    private int scoreChanges;
 
     public PlayerController sphere;
 
@@ -30,10 +30,10 @@ public class PlanetController : MonoBehaviour
         // Speed only grows while points stay below 160.
         if(previousScore != PlayerController.points && PlayerController.points <160)
         {
-            tempPoints += 1;
+            scoreChanges += 1;
 
             if (!sphere.boss)
-                zRotation = 200 + tempPoints * 2.5f;
+                zRotation = 200 + scoreChanges * 2.5f;
             else
                 zRotation += 5;
 

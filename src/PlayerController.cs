@@ -17,7 +17,7 @@ public class PlayerController : MonoBehaviour
     /// This is the sign of the leap. x becomes 20 * -1 = -20, so the player moves 20 units per
     /// second along local -z, away from the planet it last looked at.
     /// </summary>
-    float temp = -1;
+    float leapSign = -1;
     public Vector3 distance;
     public GameObject blur;
     bool inAir;
@@ -63,7 +63,7 @@ public class PlayerController : MonoBehaviour
     public Button button2;
     public GameObject bonus;
     public GameObject image;
-    bool test;
+    bool bonusShown;
 
     void Start()
     {
@@ -74,7 +74,7 @@ public class PlayerController : MonoBehaviour
             rapidFire = true;
         }
         boss = false;
-        test = false;
+        bonusShown = false;
         GetComponent<CircleCollider2D>().enabled = true;
         InvokeRepeating("ReduceTime", 0.5f, 0.5f);
         InvokeRepeating("ReduceVolume", 0.5f, 0.5f);
@@ -143,7 +143,7 @@ public class PlayerController : MonoBehaviour
         // closes.
         if (move == true && pauseMenuOpened == false)
         {   
-                x = 20 * temp;
+                x = 20 * leapSign;
                 // Detaching from the rotating planet fixes the leap direction and makes inAir true
                 // below.
                 transform.parent = null;
@@ -179,15 +179,15 @@ public class PlayerController : MonoBehaviour
             EndGame();
         }
         // While boss is set, a new Delay9 starts every step. The bonus object is shown only once
-        // per scene, for 3 seconds, guarded by test.
+        // per scene, for 3 seconds, guarded by bonusShown.
         if (boss == true)
         {
             StartCoroutine(Delay9());
             image.SetActive(true);
-            if (bonus.activeInHierarchy == false && test == false)
+            if (bonus.activeInHierarchy == false && bonusShown == false)
             {
                 bonus.SetActive(true);
-                test = true;
+                bonusShown = true;
                 StartCoroutine(Delay8());
             }
             

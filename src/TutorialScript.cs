@@ -11,7 +11,7 @@ using UnityEngine.UI;
 public class TutorialScript : MonoBehaviour
 {
     float x;
-    float temp = -1;
+    float leapSign = -1;
     public CameraController cam;
     public Vector3 distance;
     bool inAir;
@@ -62,7 +62,7 @@ public class TutorialScript : MonoBehaviour
         // move.
         if (Input.GetMouseButtonDown(0) && acceptInput && move == true)
         {
-            x = 20 * temp;
+            x = 20 * leapSign;
             transform.parent = null;
             // Unfreezes the time stopped by Delay.
             Time.timeScale = 1;
