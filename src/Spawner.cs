@@ -17,7 +17,7 @@ public class Spawner : MonoBehaviour
     /// </summary>
     float x = 12;
     float y;
-    GameObject globalTemp;
+    GameObject lastPlanet;
    
     int random;
     int random2;
@@ -67,116 +67,100 @@ public class Spawner : MonoBehaviour
             random = Random.Range(1, 16);
             if (random == 1)
             {
-                GameObject temp = Instantiate(earth, new Vector3(x, y), Quaternion.identity);
-                globalTemp = temp;
+                lastPlanet = Instantiate(earth, new Vector3(x, y), Quaternion.identity);
             }
             else if (random == 2 && (PlayerPrefs.GetInt("HIGHSCORE") > 20 || PlayerPrefs.GetInt("Mercury (Instance)") == 1))
             {
                 // Thresholds use >, so HIGHSCORE 20 leaves Mercury locked and 21 unlocks it. A
                 // pref of 1 under the material's instance name unlocks it regardless.
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = mercury;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = mercury;
             }
             else if (random == 14 && (PlayerPrefs.GetInt("HIGHSCORE") > 20 || PlayerPrefs.GetInt("Candy (Instance)") == 1))
             {
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = candy;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = candy;
             }
             else if (random == 3 && (PlayerPrefs.GetInt("HIGHSCORE") > 50 || PlayerPrefs.GetInt("Venus (Instance)") == 1))
             {
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = venus;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = venus;
             }
             else if (random == 4 && (PlayerPrefs.GetInt("HIGHSCORE") > 70 || PlayerPrefs.GetInt("Mars (Instance)") == 1))
             {
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = mars;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = mars;
             }
             else if (random == 5 && (PlayerPrefs.GetInt("HIGHSCORE") > 90 || PlayerPrefs.GetInt("Jupiter (Instance)") == 1))
             {
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = jupiter;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = jupiter;
             } else if (random == 6 && (PlayerPrefs.GetInt("HIGHSCORE") > 120 || PlayerPrefs.GetInt("Neptune (Instance)") == 1))
             {
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = neptune;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = neptune;
             }
             else if (random == 7 && (PlayerPrefs.GetInt("HIGHSCORE") > 150 || PlayerPrefs.GetInt("Uranus (Instance)") == 1))
             {
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = uranus;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = uranus;
             }
             else if (random == 8 && (PlayerPrefs.GetInt("HIGHSCORE") > 150 || PlayerPrefs.GetInt("Ceres (Instance)") == 1))
             {
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = ceres;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = ceres;
             }
             else if (random == 9 && (PlayerPrefs.GetInt("HIGHSCORE") > 170 || PlayerPrefs.GetInt("Haumea (Instance)") == 1))
             {
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = haumea;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = haumea;
             }
             else if (random == 10 && (PlayerPrefs.GetInt("HIGHSCORE") > 170 || PlayerPrefs.GetInt("Eris (Instance)") == 1))
             {
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = eris;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = eris;
             }
             else if (random == 11 && (PlayerPrefs.GetInt("HIGHSCORE") > 175 || PlayerPrefs.GetInt("Pluto (Instance)") == 1))
             {
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = pluto;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = pluto;
             }
             else if (random == 12 && (PlayerPrefs.GetInt("HIGHSCORE") > 175 || PlayerPrefs.GetInt("Titan (Instance)") == 1))
             {
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = titan;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = titan;
             }
             else if (random == 13 && (PlayerPrefs.GetInt("HIGHSCORE") > 30 || PlayerPrefs.GetInt("Helling (Instance)") == 1))
             {
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = helling;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = helling;
             }
             else if (random == 15 && PlayerPrefs.GetInt("HIGHSCORE") > 5)
             {
                 // Rock has no pref override; only a high score above 5 unlocks it.
-                GameObject temp = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
-                temp.GetComponent<MeshRenderer>().material = rock;
-                globalTemp = temp;
+                lastPlanet = Instantiate(planet, new Vector3(x, y), Quaternion.identity);
+                lastPlanet.GetComponent<MeshRenderer>().material = rock;
             }
             else
             {
-                GameObject temp = Instantiate(earth, new Vector3(x, y), Quaternion.identity);
-                globalTemp = temp;
+                lastPlanet = Instantiate(earth, new Vector3(x, y), Quaternion.identity);
             }
         }
         
         // Above 50 points, half the planets are turned 180° about Y, chosen by random2. This acts
-        // on globalTemp, the last spawned planet.
+        // on lastPlanet, the last spawned planet.
         if (PlayerController.points > 50 && PlayerController.endGame == false)
         {
             if (random2 == 0)
             {
 
-                globalTemp.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
+                lastPlanet.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
 
             }
             else if (random2 == 1)
             {
                 
-                globalTemp.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
+                lastPlanet.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
             }
         }
     }
